@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Game modes. Order sets the default value, Rush.
+/// </summary>
+public enum GameMode
+{
+    Rush,
+    Survival,
+}
