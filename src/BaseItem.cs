@@ -1,5 +1,4 @@
 using UnityEngine;
-using BT01 ;
 
 /// <summary>
 /// Base for consumable power-ups. A subclass sets used only when its action took effect.

@@ -379,7 +379,7 @@ public class BattleController :  MonoBehaviour {
 	{
 		word.Found = true;
 		// Only regular words score. Power-up words go to HandlePowerupWords.
-		if (word.wordType == WordType.Word) {
+		if (word.wordType == WordType.Normal) {
 			HandelFoundWord ();
 		} else {
 			HandlePowerupWords (word);
@@ -527,7 +527,7 @@ public class BattleController :  MonoBehaviour {
 	/// </summary>
 	public void UseClueItem(){
 		foreach(Word word in GetWords()){
-			if (!word.Found && !word.Highlight && word.wordType == WordType.Word) {
+			if (!word.Found && !word.Highlight && word.wordType == WordType.Normal) {
 				word.Highlight = true;
 				PreferenceHelper.RemainingClueItems--;
 				GameController.GetGameController ().GetGameStatus ().SetCombo (1);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BT01 ;
 
 public class ClueItem : BaseItem
 {

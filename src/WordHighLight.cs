@@ -1,5 +1,4 @@
 using UnityEngine;
-using BT01;
 
 /// <summary>
 /// Stretches this object into a bar between two points.
