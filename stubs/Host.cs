@@ -86,8 +86,11 @@ namespace StandIn
             }
         }
 
-        /// <summary>One frame: Start where due, Update, coroutines, LateUpdate, due destroys, then a pending scene load.</summary>
-        public static void Frame(float seconds)
+        /// <summary>
+        /// One frame: Start where due, Update, coroutines, LateUpdate, due destroys, then a pending
+        /// scene load. Returns whether a scene was loaded at its end.
+        /// </summary>
+        public static bool Frame(float seconds)
         {
             frameCount++;
             Input.down = Input.pressed && !wasPressed;
@@ -136,7 +139,9 @@ namespace StandIn
                 string name = pendingScene;
                 pendingScene = null;
                 LoadScene(name);
+                return true;
             }
+            return false;
         }
 
         private static bool wasPressed;
