@@ -562,7 +562,7 @@ public class BattleController :  MonoBehaviour {
 	/// unchanged.
 	/// </summary>
 	public void UseSkipItem(){
-		SoundManager.GetInstance ().PlayNameSound ("fsxSkip");
+		SoundManager.GetInstance ().PlayNameSound ("sfxSkip");
 		GameController.GetGameController ().GetGameStatus ().SetCombo (1);
 		ResetWords ();
 		battleSettings.gridController.ReloadGrid ();

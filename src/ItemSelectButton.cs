@@ -25,8 +25,8 @@ public class ItemSelectButton : MonoBehaviour
     {
         System.Array values = System.Enum.GetValues(typeof(ItemType));
         // The int overload of Random.Range excludes the max, so with five values this picks index
-        // 0 to 3 and None is never rolled.
-        int random = UnityEngine.Random.Range(0, values.Length - 1);
+        // 0 to 2: Clue, Time or Heal. Shuffle and None, which a slot cannot hold, are never rolled.
+        int random = UnityEngine.Random.Range(0, values.Length - 2);
         itemType = (ItemType) values.GetValue(random);
 
         CheckIfEnabled();

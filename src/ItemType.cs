@@ -1,5 +1,5 @@
 /// <summary>
-/// Values are positional: ItemSelectButton's random pick depends on None staying last.
+/// Values are positional: ItemSelectButton's random pick depends on Shuffle and None staying last.
 /// </summary>
 public enum ItemType
 {
