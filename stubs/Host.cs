@@ -152,11 +152,10 @@ namespace StandIn
         /// <summary>Everything back to a new start: no objects, scenes or layers, an empty PlayerPrefs store.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects)
+            foreach (GameObject go in objects.ToArray())
             {
-                go.destroyed = true;
+                DestroyNow(go);
             }
-            objects.Clear();
             coroutines.Clear();
             destroys.Clear();
             scenes.Clear();
