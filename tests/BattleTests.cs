@@ -65,7 +65,7 @@ public class BattleTests : GameTest
         }
         Assert.Equal(11, timeBar.maxValue);
         Assert.Equal(6, Words.Count);
-        Assert.Empty(Words.Intersect(round));
+        Assert.Empty(Words.Select(w => w.Value).Intersect(round.Select(w => w.Value)));
         Assert.All(Words, w => Assert.False(w.Found));
     }
 

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ItemTests : GameTest
+{
+    [Fact]
+    public void StoredItemsTakeEffectAndSpendOne()
+    {
+        StartBattle("SurvivalButton");
+        PreferenceHelper.RemainingTimeItems = 2;
+        Player.Click("TimeItemButton");
+        string time = Find<BattleSettings>().wordTimeText.text;
+        Player.Wait(2);
+        Player.Click("TimeItemButton");
+        Assert.Equal(1, PreferenceHelper.RemainingTimeItems);
+        Assert.Equal(time, Find<BattleSettings>().wordTimeText.text);
+        Player.Wait(4);
+        Assert.NotEqual(time, Find<BattleSettings>().wordTimeText.text);
+
+        Word found = Words[0];
+        DragWord(found);
+        Player.Click("ClueItemButton");
+        Word highlighted = Words.Single(w => w.Highlight);
+        Assert.All(Cells(highlighted), c => Assert.Equal(c.highlightedColor, c.backgroundImage.color));
+        Assert.Equal(0, PreferenceHelper.RemainingClueItems);
+        Assert.False(Player.Click("ClueItemButton"));
+
+        List<string> before = Grid();
+        Player.Click("ShuffleItemButton");
+        Assert.NotEqual(before, Grid());
+        Assert.All(Cells(found), c => Assert.True(c.Found));
+        Assert.All(Cells(highlighted).Except(Cells(found)), c => Assert.Equal(c.highlightedColor, c.backgroundImage.color));
+        Assert.Equal(0, PreferenceHelper.RemainingShuffleItems);
+
+        List<Word> round = Words.ToList();
+        Player.Click("SkipItemButton");
+        Assert.Empty(Words.Select(w => w.Value).Intersect(round.Select(w => w.Value)));
+        Assert.Equal(0, PreferenceHelper.RemainingSkipItems);
+        Assert.Equal(1, Status.GetCombo());
+        Assert.False(Find<Button>("SkipItemButton").interactable);
+    }
+
+    [Fact]
+    public void AClueItemWithNoWordLeftToHighlightIsNotSpent()
+    {
+        StartBattle("RushButton");
+        PreferenceHelper.RemainingClueItems = 2;
+        Player.Click("ClueItemButton");
+        Player.Click("ClueItemButton");
+        Assert.Equal(1, PreferenceHelper.RemainingClueItems);
+    }
+
+    [Fact]
+    public void TheLoadoutCyclesItsItemAndSlotItemsTakeEffect()
+    {
+        Player.Click("RushButton");
+        Player.Click("MasterButton");
+        ItemManager manager = Find<ItemManager>();
+        while (Find<Text>("LoadoutText1").text != "Clue")
+        {
+            Player.Click("LoadoutButton1");
+        }
+        Assert.StartsWith("ClueItem", manager.currentItemOne.name);
+        Player.Click("LoadoutButton1");
+        Assert.Equal("Time", Find<Text>("LoadoutText1").text);
+        Assert.StartsWith("ClockItem", manager.currentItemOne.name);
+        Player.Click("LoadoutButton1");
+        Assert.Equal("Heal", Find<Text>("LoadoutText1").text);
+        Assert.StartsWith("HealItem", manager.currentItemOne.name);
+        while (Find<Text>("LoadoutText2").text != "Clue")
+        {
+            Player.Click("LoadoutButton2");
+        }
+
+        Player.Click("StartButton");
+        DragWord(Words[0]);
+        List<string> before = Grid();
+        Player.Click("Slot1/HealItem(Clone)");
+        Assert.NotEqual(before, Grid());
+        Assert.True(manager.currentItemOne);
+
+        Player.Click("Slot2/ClueItem(Clone)");
+        Assert.True(Words[0].Highlight);
+        Assert.Equal(1, Status.GetItemsUsedCount());
+        Assert.Equal(1, Status.GetCombo());
+        Assert.False(manager.currentItemTwo);
+
+        before = Grid();
+        Player.Click("ShuffleButton");
+        Assert.NotEqual(before, Grid());
+        Assert.Null(Player.Find("ShuffleButton"));
+    }
+
+    [Fact]
+    public void TheLoadoutSkipsDisabledItemsAndEmptiesWhenAllAreOff()
+    {
+        Player.Click("RushButton");
+        Player.Click("MasterButton");
+        ItemManager manager = Find<ItemManager>();
+        ItemSelectButton select = Find<ItemSelectButton>("LoadoutButton1");
+        manager.healEnabled = false;
+        while (select.itemType != ItemType.Time)
+        {
+            Player.Click("LoadoutButton1");
+        }
+        Player.Click("LoadoutButton1");
+        Assert.Equal(ItemType.Clue, select.itemType);
+        manager.clueEnabled = false;
+        Player.Click("LoadoutButton1");
+        Assert.Equal(ItemType.Time, select.itemType);
+        manager.timeEnabled = false;
+        Player.Click("LoadoutButton1");
+        Assert.Equal(ItemType.None, select.itemType);
+        Assert.Contains("ItemRuleText", Screen);
+        Assert.Null(Player.Find("LoadoutButton2"));
+        Assert.False(manager.currentItemOne || manager.currentItemTwo || manager.currentItemThree);
+    }
+
+    [Fact]
+    public void TheSpinnersAdStartsTheReelsAndEachTapStopsOneForAnItem()
+    {
+        Player.Click("RushButton");
+        Player.Click("MasterButton");
+        Player.Click("PowerUpButton");
+        Assert.Contains("PowerUpPanel", Screen);
+        int Items() => PreferenceHelper.RemainingClueItems + PreferenceHelper.RemainingTimeItems + PreferenceHelper.RemainingShuffleItems + PreferenceHelper.RemainingSkipItems;
+        Player.Tap();
+        Assert.Equal(4, Items());
+        Player.Click("SpinnerAdButton");
+        Assert.False(Player.Click("SpinnerAdButton"));
+        Player.Wait(1);
+        Spinner[] reels = { Find<Spinner>("Spinner1"), Find<Spinner>("Spinner2"), Find<Spinner>("Spinner3") };
+        for (int stopped = 1; stopped <= 3; stopped++)
+        {
+            Player.Tap();
+            Player.Wait(0.5f);
+            Assert.Equal(stopped, reels.Count(r => r.HasStopped()));
+            Assert.True(reels[stopped - 1].HasStopped());
+            Assert.Equal(4 + stopped, Items());
+        }
+    }
+}
