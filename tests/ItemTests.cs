@@ -37,6 +37,7 @@ public class ItemTests : GameTest
 
         List<Word> round = Words.ToList();
         Player.Click("SkipItemButton");
+        Assert.Contains(Find<SoundManager>().GetComponentsInChildren<AudioSource>(), s => s.clip.name == "sfxSkip");
         Assert.Empty(Words.Select(w => w.Value).Intersect(round.Select(w => w.Value)));
         Assert.Equal(0, PreferenceHelper.RemainingSkipItems);
         Assert.Equal(1, Status.GetCombo());
@@ -92,6 +93,21 @@ public class ItemTests : GameTest
         Player.Click("ShuffleButton");
         Assert.NotEqual(before, Grid());
         Assert.Null(Player.Find("ShuffleButton"));
+    }
+
+    [Fact]
+    public void TheLoadoutStartsOnlyOnItemsASlotHolds()
+    {
+        Player.Click("RushButton");
+        for (int load = 0; load < 6; load++)
+        {
+            Player.Click("MasterButton");
+            ItemManager manager = Find<ItemManager>();
+            Assert.All(new[] { "LoadoutButton1", "LoadoutButton2", "LoadoutButton3" },
+                name => Assert.Contains(Find<ItemSelectButton>(name).itemType, new[] { ItemType.Clue, ItemType.Time, ItemType.Heal }));
+            Assert.True(manager.currentItemOne && manager.currentItemTwo && manager.currentItemThree);
+            Player.Click("ExitButton");
+        }
     }
 
     [Fact]
