@@ -52,6 +52,10 @@ namespace UnityEngine
         /// <summary>Prints each board with its scores, highest first.</summary>
         public static void ShowLeaderboardUI()
         {
+            if (boards.Count == 0)
+            {
+                Debug.Log("Leaderboard: no scores reported");
+            }
             foreach (var board in boards)
             {
                 Debug.Log("Leaderboard " + board.Key + ": " + string.Join(", ", board.Value.OrderByDescending(s => s)));
