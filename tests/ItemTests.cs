@@ -60,7 +60,7 @@ public class ItemTests : GameTest
         Player.Click("RushButton");
         Player.Click("MasterButton");
         ItemManager manager = Find<ItemManager>();
-        while (Find<Text>("LoadoutText1").text != "Clue")
+        for (int i = 0; i < 3 && Find<Text>("LoadoutText1").text != "Clue"; i++)
         {
             Player.Click("LoadoutButton1");
         }
@@ -71,7 +71,7 @@ public class ItemTests : GameTest
         Player.Click("LoadoutButton1");
         Assert.Equal("Heal", Find<Text>("LoadoutText1").text);
         Assert.StartsWith("HealItem", manager.currentItemOne.name);
-        while (Find<Text>("LoadoutText2").text != "Clue")
+        for (int i = 0; i < 3 && Find<Text>("LoadoutText2").text != "Clue"; i++)
         {
             Player.Click("LoadoutButton2");
         }
@@ -118,7 +118,7 @@ public class ItemTests : GameTest
         ItemManager manager = Find<ItemManager>();
         ItemSelectButton select = Find<ItemSelectButton>("LoadoutButton1");
         manager.healEnabled = false;
-        while (select.itemType != ItemType.Time)
+        for (int i = 0; i < 3 && select.itemType != ItemType.Time; i++)
         {
             Player.Click("LoadoutButton1");
         }
