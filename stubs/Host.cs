@@ -20,6 +20,7 @@ namespace StandIn
         private static readonly List<(UnityEngine.Object target, float due)> destroys = new List<(UnityEngine.Object, float)>();
         private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         private static int frameCount;
+        private static bool wasPressed;
 
         internal static string pendingScene;
         internal static string activeScene = string.Empty;
@@ -143,8 +144,6 @@ namespace StandIn
             }
             return false;
         }
-
-        private static bool wasPressed;
 
         /// <summary>Saves PlayerPrefs, as Unity's player does when it quits.</summary>
         public static void Quit() => PlayerPrefs.Save();
