@@ -41,8 +41,7 @@ public class BattleTests : GameTest
 
         Player.Click("ExitButton");
         Player.Click("BackButton");
-        Player.Click("RushButton");
-        Player.Click("MasterButton");
+        OpenBattle("RushButton");
         Player.Click("StartButton");
         Word rushWord = Words.Single();
         DragWord(rushWord);
@@ -82,8 +81,7 @@ public class BattleTests : GameTest
 
         Player.Click("ExitButton");
         Player.Click("BackButton");
-        Player.Click("RushButton");
-        Player.Click("MasterButton");
+        OpenBattle("RushButton");
         Player.Click("StartButton");
         DragWord(Words[0]);
         Player.Wait(61);
@@ -113,9 +111,8 @@ public class BattleTests : GameTest
         Assert.NotEqual(WordType.Normal, bonus.wordType);
         Assert.All(Grid(), letter => Assert.Contains(letter, bonus.Value));
         Assert.False(Find<UnityEngine.UI.Button>("ClueItemButton").interactable);
-        int Items() => PreferenceHelper.RemainingClueItems + PreferenceHelper.RemainingTimeItems + PreferenceHelper.RemainingShuffleItems + PreferenceHelper.RemainingSkipItems;
         DragWord(bonus);
-        Assert.Equal(5, Items());
+        Assert.Equal(5, StoredItems());
         Assert.Equal(WordType.Normal, Words.Single().wordType);
 
         for (int round = 8; round < 16; round++)
@@ -125,7 +122,7 @@ public class BattleTests : GameTest
         Assert.NotEqual(WordType.Normal, Words.Single().wordType);
         Player.Wait(15.1f);
         Assert.Equal(WordType.Normal, Words.Single().wordType);
-        Assert.Equal(5, Items());
+        Assert.Equal(5, StoredItems());
     }
 
     [Fact]

@@ -42,12 +42,22 @@ public abstract class GameTest : IDisposable
 
     protected static List<Word> Words => BattleController.Instance.GetWords();
 
-    protected static void StartBattle(string modeButton)
+    /// <summary>Opens the master category's battle in the mode that the main menu's button names.</summary>
+    protected static void OpenBattle(string modeButton)
     {
         Player.Click(modeButton);
         Player.Click("MasterButton");
+    }
+
+    protected static void StartBattle(string modeButton)
+    {
+        OpenBattle(modeButton);
         Player.Click("StartButton");
     }
+
+    /// <summary>The stored clue, time, shuffle and skip items together.</summary>
+    protected static int StoredItems() => PreferenceHelper.RemainingClueItems + PreferenceHelper.RemainingTimeItems
+        + PreferenceHelper.RemainingShuffleItems + PreferenceHelper.RemainingSkipItems;
 
     /// <summary>The word's cells in the current grid, in the order the word reads.</summary>
     protected static List<LetterSlot> Cells(Word word)

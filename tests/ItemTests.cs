@@ -57,8 +57,7 @@ public class ItemTests : GameTest
     [Fact]
     public void TheLoadoutCyclesItsItemAndSlotItemsTakeEffect()
     {
-        Player.Click("RushButton");
-        Player.Click("MasterButton");
+        OpenBattle("RushButton");
         ItemManager manager = Find<ItemManager>();
         for (int i = 0; i < 3 && Find<Text>("LoadoutText1").text != "Clue"; i++)
         {
@@ -113,8 +112,7 @@ public class ItemTests : GameTest
     [Fact]
     public void TheLoadoutSkipsDisabledItemsAndEmptiesWhenAllAreOff()
     {
-        Player.Click("RushButton");
-        Player.Click("MasterButton");
+        OpenBattle("RushButton");
         ItemManager manager = Find<ItemManager>();
         ItemSelectButton select = Find<ItemSelectButton>("LoadoutButton1");
         manager.healEnabled = false;
@@ -138,13 +136,11 @@ public class ItemTests : GameTest
     [Fact]
     public void TheSpinnersAdStartsTheReelsAndEachTapStopsOneForAnItem()
     {
-        Player.Click("RushButton");
-        Player.Click("MasterButton");
+        OpenBattle("RushButton");
         Player.Click("PowerUpButton");
         Assert.Contains("PowerUpPanel", Screen);
-        int Items() => PreferenceHelper.RemainingClueItems + PreferenceHelper.RemainingTimeItems + PreferenceHelper.RemainingShuffleItems + PreferenceHelper.RemainingSkipItems;
         Player.Tap();
-        Assert.Equal(4, Items());
+        Assert.Equal(4, StoredItems());
         Player.Click("SpinnerAdButton");
         Assert.False(Player.Click("SpinnerAdButton"));
         Player.Wait(1);
@@ -155,7 +151,7 @@ public class ItemTests : GameTest
             Player.Wait(0.5f);
             Assert.Equal(stopped, reels.Count(r => r.HasStopped()));
             Assert.True(reels[stopped - 1].HasStopped());
-            Assert.Equal(4 + stopped, Items());
+            Assert.Equal(4 + stopped, StoredItems());
         }
     }
 }

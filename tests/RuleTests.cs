@@ -51,8 +51,7 @@ public class RuleTests : GameTest
     [Fact]
     public void ALetterSlotShowsSelectedOverHighlightedOverFound()
     {
-        Player.Click("RushButton");
-        Player.Click("MasterButton");
+        OpenBattle("RushButton");
         GameObject letter = (GameObject)UnityEngine.Object.Instantiate(Find<GridController>().letterPrefab, Vector3.zero, Quaternion.identity);
         LetterSlot slot = letter.GetComponent<LetterSlot>();
         slot.Found = true;

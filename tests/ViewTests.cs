@@ -6,8 +6,7 @@ public class ViewTests : GameTest
     [Fact]
     public void TheScorePopUpRisesAndIsGoneAfterItsTime()
     {
-        Player.Click("RushButton");
-        Player.Click("MasterButton");
+        OpenBattle("RushButton");
         GameObject popUp = (GameObject)Object.Instantiate(Find<BattleSettings>().scorePopUpPrefab, new Vector3(1, 0, 0), Quaternion.identity);
         Player.Wait(1);
         Assert.True(popUp);
