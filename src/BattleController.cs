@@ -225,8 +225,10 @@ public class BattleController :  MonoBehaviour {
 		SoundManager.GetInstance ().PlayNameSound ("sfxBonus");
 		bonusRound = true;
 		bonusAttackCounter = maxBonusAttackCounter;
-		battleSettings.wordTimeBar.SetMaxValue (maxBonusAttackCounter);
-		battleSettings.wordTimeBar.SetCurrentValue (bonusAttackCounter);
+		if (battleSettings.wordTimeBar != null) {
+			battleSettings.wordTimeBar.SetMaxValue (maxBonusAttackCounter);
+			battleSettings.wordTimeBar.SetCurrentValue (bonusAttackCounter);
+		}
 	}
 
 	/// <summary>
@@ -236,8 +238,10 @@ public class BattleController :  MonoBehaviour {
         // Restores the regular timer bar with the kept attackCounter and reloads a regular grid.
         SoundManager.GetInstance().PlayNameSound("sfxTimeOut");
         bonusRound = false;
-		battleSettings.wordTimeBar.SetMaxValue (attackMaxTime);
-		battleSettings.wordTimeBar.SetCurrentValue (attackCounter);
+		if (battleSettings.wordTimeBar != null) {
+			battleSettings.wordTimeBar.SetMaxValue (attackMaxTime);
+			battleSettings.wordTimeBar.SetCurrentValue (attackCounter);
+		}
 		ResetWords ();
 		battleSettings.gridController.ReloadGrid ();
 	}

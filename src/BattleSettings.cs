@@ -20,8 +20,7 @@ public class BattleSettings : MonoBehaviour {
 
 	/// <summary>
 	/// Optional; its ruleText receives the mode's rules. RushMode overwrites maxPlayerHealth with
-	/// 1. bonusRound must be above zero because round counts are divided by it. wordTimeBar must be
-	/// set for bonus rounds.
+	/// 1. bonusRound must be above zero because round counts are divided by it.
 	/// </summary>
 	public BattleMenuController battleMenuController;
 

@@ -115,6 +115,8 @@ public class BattleTests : GameTest
         Assert.Equal(5, StoredItems());
         Assert.Equal(WordType.Normal, Words.Single().wordType);
 
+        // The word timer's bar is optional; a battle without one still has its bonus rounds.
+        Find<BattleSettings>().wordTimeBar = null;
         for (int round = 8; round < 16; round++)
         {
             DragWord(Words.Single());
