@@ -478,6 +478,17 @@ public class BattleController :  MonoBehaviour {
 
 
 	/// <summary>
+	/// Restores one health, up to maxPlayerHealth. Returns false at full health, so the item is kept.
+	/// </summary>
+	public bool HealPlayer(){
+		if (playerHealth >= battleSettings.maxPlayerHealth) {
+			return false;
+		}
+		playerHealth++;
+		return true;
+	}
+
+	/// <summary>
 	/// The score is saved under the current game mode, and the game is counted as played.
 	/// </summary>
 	protected virtual void SaveScores(){

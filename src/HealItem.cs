@@ -16,11 +16,9 @@ public class HealItem : BaseItem
 
     protected override void OnClickAction()
     {
-        if(BattleController.Instance != null  ){
-            
-            // Shuffles and plays the sound on every click.
-            BattleController.Instance.ShuffleWords();
-            SoundManager.GetInstance().PlayNameSound("sfxShuffle");
+        // Heals one health; at full health nothing happens and the item is kept.
+        if(BattleController.Instance != null && BattleController.Instance.HealPlayer()){
+            used = true;
         }
     }
 }

@@ -57,7 +57,7 @@ public class ItemTests : GameTest
     [Fact]
     public void TheLoadoutCyclesItsItemAndSlotItemsTakeEffect()
     {
-        OpenBattle("RushButton");
+        OpenBattle("SurvivalButton");
         ItemManager manager = Find<ItemManager>();
         for (int i = 0; i < 3 && Find<Text>("LoadoutText1").text != "Clue"; i++)
         {
@@ -76,15 +76,21 @@ public class ItemTests : GameTest
         }
 
         Player.Click("StartButton");
-        DragWord(Words[0]);
+        PercentageBar health = Find<BattleSettings>().healthBar;
         List<string> before = Grid();
         Player.Click("Slot1/HealItem(Clone)");
-        Assert.NotEqual(before, Grid());
+        Assert.Equal(before, Grid());
         Assert.True(manager.currentItemOne);
+        DragWord(Words[0]);
+        Player.Wait(12.1f);
+        Assert.Equal(5, health.currentValue);
+        Player.Click("Slot1/HealItem(Clone)");
+        Assert.Equal(6, health.currentValue);
+        Assert.False(manager.currentItemOne);
 
         Player.Click("Slot2/ClueItem(Clone)");
-        Assert.True(Words[0].Highlight);
-        Assert.Equal(1, Status.GetItemsUsedCount());
+        Assert.True(Words[1].Highlight);
+        Assert.Equal(2, Status.GetItemsUsedCount());
         Assert.Equal(1, Status.GetCombo());
         Assert.False(manager.currentItemTwo);
 
