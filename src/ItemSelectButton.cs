@@ -96,8 +96,8 @@ public class ItemSelectButton : MonoBehaviour
 
     public void OnClick()
     {
-        // Click order is Clue, Time, Heal, Clue. None restarts at Time.
-        if(itemType == ItemType.Clue || itemType == ItemType.None){
+        // Click order is Clue, Time, Heal, Clue. None and Shuffle, which a slot cannot hold, restart at Time.
+        if(itemType == ItemType.Clue || itemType == ItemType.None || itemType == ItemType.Shuffle){
             itemType = ItemType.Time;
         }
         else if(itemType == ItemType.Time){
