@@ -29,8 +29,9 @@ public class ClueText : MonoBehaviour
     // Update is called once per frame
     protected void Update()
     {
-        // The text is rebuilt only when the word's value changes. ReverseWord and SkipLetters are
-        // read at that moment, so toggling them later has no effect until the word changes.
+        // The text is rebuilt only when the word's value changes or the word was cleared.
+        // ReverseWord and SkipLetters are read at that moment, so toggling them later has no
+        // effect until the word changes.
         if(word != null){
             
             if(DEBUG_SHOW_WORD){
@@ -67,6 +68,7 @@ public class ClueText : MonoBehaviour
             
         }else{
             uiText.text = string.Empty;
+            storedText = null;
         }
 
         // Colour is re-evaluated every frame, so un-finding a word restores normalColor.

@@ -172,7 +172,8 @@ public class GridController : MonoBehaviour
         int wordTotal = 0;
         foreach (Word word in battleController.GetWords())
         {
-
+            // Slots of an earlier grid are dropped, so the word holds only this grid's slots.
+            word.LetterSlots.Clear();
             if (PlaceWord(word))
             {
                 wordTotal++;
@@ -352,8 +353,8 @@ public class GridController : MonoBehaviour
                 if (tempSlots[i] != null)
                 {
                     tempSlots[i].SetChar("" + value[i]);
-                    // Placed slots are appended to the word's list, so a word placed more than
-                    // once by retries collects slots from every grid.
+                    // Placed slots are appended to the word's list, which PlaceWords empties for
+                    // each new grid.
                     word.LetterSlots.Add(tempSlots[i]);
                 }
             }

@@ -62,7 +62,7 @@ public abstract class GameTest : IDisposable
     /// <summary>The word's cells in the current grid, in the order the word reads.</summary>
     protected static List<LetterSlot> Cells(Word word)
     {
-        List<LetterSlot> cells = word.LetterSlots.Where(s => s != null).ToList();
+        List<LetterSlot> cells = word.LetterSlots.ToList();
         if (!string.Concat(cells.Select(c => c.GetChar())).Equals(word.Value, StringComparison.OrdinalIgnoreCase))
         {
             cells.Reverse();
